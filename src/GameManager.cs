@@ -47,9 +47,9 @@ public class GameManager : MonoBehaviour
     }
     void Stopwatch()
     {
-        // Per-frame step. At timeScale 1, 90 falls below 1 after about 2967 frames ((90-1)/0.03).
-        // Pausing at timeScale 0 freezes it.
-        timer = timer - 0.03f * Time.timeScale;
+        // Counts down in scaled seconds: 90 falls below 1 after 89 s. Pausing at timeScale 0
+        // freezes it.
+        timer = timer - Time.deltaTime;
     }
     void LevelFailed()
     {

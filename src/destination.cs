@@ -5,6 +5,7 @@ using UnityEngine.SceneManagement;
 public class destination : MonoBehaviour
 {
     private GameObject referenceCamera;
+    private bool delivering;
     // Start is called before the first frame update
     void Start()
     {
@@ -17,12 +18,13 @@ public class destination : MonoBehaviour
         
     }
     /// <summary>
-    /// Only an object tagged "Player" starts the delivery sequence.
+    /// Only an object tagged "Player" starts the delivery sequence, and only once.
     /// </summary>
     void OnTriggerEnter(Collider col)
     {
-        if(col.gameObject.CompareTag("Player"))
+        if(col.gameObject.CompareTag("Player") && !delivering)
         {
+            delivering = true;
             StartCoroutine(after_animation());
         }
     }

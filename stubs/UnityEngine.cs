@@ -269,6 +269,8 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float timeScale = 1;
+		// Scaled seconds of the last frame.
+		public static float deltaTime => timeScale / 60f;
 	}
 
 	public enum KeyCode { Escape }

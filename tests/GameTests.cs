@@ -116,13 +116,14 @@ public class GameTests
 		PlayerPrefs.SetInt ("Level_Choosed", 1);
 		Load ("Main_Game");
 		Assert.False (Active ("Stopwatch"));
-		var game = Play (1);
+		Play (1);
 		Engine.Run (1);
-		Assert.Equal ("88 Sec", Find<UnityEngine.UI.Text> ("Stopwatch").text);
+		Assert.Equal ("89 Sec", Find<UnityEngine.UI.Text> ("Stopwatch").text);
+		Engine.Run (87.5);
+		Assert.Equal ("Main_Game", Engine.scene);
 		var (log, stdout) = (new StringWriter (), Console.Out);
 		Console.SetOut (log);
-		game.timer = 1.02f;
-		Engine.Run (2 / 60.0);
+		Engine.Run (0.6);
 		Console.SetOut (stdout);
 		Assert.Contains ("level failed", log.ToString ());
 		Assert.Equal ("Level_Failed", Engine.scene);
