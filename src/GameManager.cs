@@ -96,8 +96,8 @@ public class GameManager : MonoBehaviour
         yield return new WaitForSeconds(0.7f);
        GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().DisplayPopUp();
 		    // Text is set after DisplayPopUp, which leaves the texts alone.
-		    GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpHeadingText.text =("Mission Description").ToString();
-        GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpMessageText.text = ("Reach the other destination and deliver the pizza within the given time period").ToString();
+		    GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpHeadingText.text ="Mission Description";
+        GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpMessageText.text = "Reach the other destination and deliver the pizza within the given time period";
        
     }
 }

@@ -40,9 +40,9 @@ public class Main_Game_UI_Manager : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().DisplayPopUp();
 		GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpHeadingText.text =
-			("Mission Description").ToString();
+			"Mission Description";
 		GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpMessageText.text =
-			("Reach the destination and deliver the pizza within the given time period").ToString();
+			"Reach the destination and deliver the pizza within the given time period";
 
 	}
     void stopwatchControl()
