@@ -20,7 +20,7 @@ public class Level_Complete_UI_Manager : MonoBehaviour
 		}
 		PlayerPrefs.SetInt ("level" + level_choose + "Locked", 0);
 		PlayerPrefs.Save ();
-		FindObjectOfType<AdsInappManager> ().GetComponent<AdsInappManager> ().showInterstitialAd();
+		FindObjectOfType<AdsInappManager> ().showInterstitialAd();
 
 	}
 	

@@ -6,7 +6,7 @@ public class Level_failed_UI_manager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// An interstitial ad is requested every time the failed screen opens.
-		FindObjectOfType<AdsInappManager> ().GetComponent<AdsInappManager> ().showInterstitialAd();
+		FindObjectOfType<AdsInappManager> ().showInterstitialAd();
 	}
 	
 	// Update is called once per frame
@@ -29,6 +29,6 @@ public class Level_failed_UI_manager : MonoBehaviour {
 	}
 	public void MoreGamePressed()
 	{
-		FindObjectOfType<AdsInappManager>().GetComponent<AdsInappManager>().showMoreApps();
+		FindObjectOfType<AdsInappManager>().showMoreApps();
 	}
 }

@@ -74,7 +74,7 @@ public class Main_Game_UI_Manager : MonoBehaviour
 		// scaled time.
 		Time.timeScale = 0;
         	PausePannel.SetActive(true);
-			FindObjectOfType<AdsInappManager> ().GetComponent<AdsInappManager> ().showInterstitialAd();
+			FindObjectOfType<AdsInappManager> ().showInterstitialAd();
 			GameObject.Find ("SoundManager").GetComponent<SoundManager> ().playSound ();
 		GameObject.Find ("MusicManager").GetComponent<MusicManager> ().resumeMusic ();
 		GameObject.Find ("MusicManager").GetComponent<MusicManager> ().resumeMusic ();
