@@ -15,7 +15,6 @@ public class GameManager : MonoBehaviour
     public GameObject canvas;
     public int destination_cleared;
     public int currentlvl;
-    private int xtra;
 	public GameObject arow;
     public GameObject panelfade;
     public GameObject pizaboy;
@@ -25,7 +24,6 @@ public class GameManager : MonoBehaviour
     {
         GameObject.Find("MusicManager").GetComponent<MusicManager>().pauseMusic();
         timer = 90;
-        xtra = 1;
         currentlvl = PlayerPrefs.GetInt("Level_Choosed");
 		// Level_Choosed is 1-based, so level n activates Lvl[n-1]. It must lie between 1 and
 		// Lvl.Length.
